@@ -11,7 +11,7 @@ public class HostTests
     [Fact]
     public async Task HostServesAllowedFileAndRefusesOthers()
     {
-        var app = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_QuataVel"));
+        var app = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../QuataVel"));
         var requests = Directory.CreateDirectory(Path.Combine(app, "App_Data/requests")).FullName;
         var pdf = new byte[] { 37, 80, 68, 70, 0, 255 };
         File.WriteAllBytes(Path.Combine(requests, "testpdf.pdf"), pdf);
