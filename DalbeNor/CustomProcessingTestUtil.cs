@@ -22,10 +22,8 @@ namespace DalbeNor
     {
         public static CustomDocument GetDocument(string path)
         {
-            var obj = ReadDataContractFromFile(path, typeof(CustomDocument));
-
             // The cast throws if the file holds a different data contract type.
-            return (CustomDocument)obj;
+            return (CustomDocument)ReadDataContractFromFile(path, typeof(CustomDocument));
         }
         
         internal static Object ReadDataContractFromFile(String filename, Type type)
